@@ -37,6 +37,7 @@ public class GameManagers : MonoBehaviour {
 		// These statics survive scene loads, so each new game resets them here.
 		isGameOver = false;
 		currentScore = 0;
+		level = 1;
 		StartCoroutine(createObjects());
 	}
 	

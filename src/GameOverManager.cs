@@ -14,7 +14,7 @@ public class GameOverManager : MonoBehaviour {
 		float highScore = PlayerPrefs.GetFloat ("HighScore", 0);
 		// The high score is stored only when strictly beaten; a tie leaves it as it is.
 		if (archiveScore > highScore) {
-			textHighScore.text = highScore.ToString ();
+			textHighScore.text = archiveScore.ToString ();
 			PlayerPrefs.SetFloat ("HighScore", archiveScore);
 		} else {
 			textHighScore.text = highScore.ToString ();

@@ -27,7 +27,7 @@ public class OurCarMovement : MonoBehaviour {
 			// This is a kinematic step, displacement -v*dt + g*dt²/2. With a positive g, the car
 			// drifts back to z >= 0, where updates stop.
 			transform.position += new Vector3 (0, 0, -jumpVelocity*Time.deltaTime + g*Time.deltaTime*Time.deltaTime/2);
-			jumpVelocity += g * Time.deltaTime;
+			jumpVelocity -= g * Time.deltaTime;
 		}
 	}
 
