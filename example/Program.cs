@@ -58,15 +58,16 @@ public static class Program {
 				((IPointerUpHandler)steering [i]).OnPointerUp (new PointerEventData ());
 			}
 		}
-		if (f == 200 && car != null) {
-			Console.WriteLine ("Tap: jump");
-			car.jumpMove.onClick.Invoke ();
-		}
 		if (car != null) {
+			if (f == 200) {
+				Console.WriteLine ("Tap: jump");
+				car.jumpMove.onClick.Invoke ();
+			}
 			Vector3 position = car.transform.position;
 			bool steered = MoveUp.pressing || MoveDown.pressing || MoveLeft.pressing || MoveRight.pressing;
-			if (f % 5 == 0 && (steered || position.z < 0) || position.z >= 0 && lastZ < 0) {
-				Console.WriteLine ("  our car at " + position + (position.z >= 0 && lastZ < 0 ? ", landed" : ""));
+			bool landed = position.z >= 0 && lastZ < 0;
+			if (f % 5 == 0 && (steered || position.z < 0) || landed) {
+				Console.WriteLine ("  our car at " + position + (landed ? ", landed" : ""));
 			}
 			lastZ = position.z;
 		}
