@@ -31,6 +31,7 @@ public class GameManagers : MonoBehaviour {
 
 	public Text txtCurrentScore;
 	bool isObjectCreate;
+	bool isLoadingGameOver;
 	// Use this for initialization
 	void Start () {
 		txtCurrentScore.text = string.Empty; //"" = string.Empty
@@ -44,7 +45,8 @@ public class GameManagers : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		txtCurrentScore.text = currentScore.ToString ();
-		if (isGameOver) {
+		if (isGameOver && !isLoadingGameOver) {
+			isLoadingGameOver = true;
 			StartCoroutine (LoadGameOver ());
 		}
 	}

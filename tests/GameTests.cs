@@ -113,6 +113,9 @@ public class GameTests {
 		GameManagers.currentScore = 3;
 		GameManagers.level = 4;
 		GameManagers.isGameOver = true;
+		Engine.Step (Scenes.frameTime);
+		// A car that leaves after the crash still scores, but the score saved is the crash's.
+		Find<GameManagers> ().AddScore ();
 		Run (1.9f);
 		Assert.Equal (("Game", 3f), (Engine.scene, PlayerPrefs.GetFloat ("ArchiveScore")));
 		Run (0.2f);
